@@ -102,6 +102,8 @@ namespace Snooping_Cat
         }
         public void stopGetPerformanceAsync()
         {
+            if (timer != null)
+                timer.Dispose();
         }
 
     }
