@@ -44,6 +44,9 @@ public class Tests
             other.Focus();
             Assert.Equal("hint", box.Text);
             Assert.True(box.inFaintMode);
+            box.Text = "set";
+            box.Focus();
+            Assert.Equal("set", box.Text);
         }
     }
 

@@ -69,6 +69,7 @@ namespace DrateNix
         //internal handler, events for lostfocus, gotfocus, entered text
         private void internal_TextChanged(object sender, System.EventArgs e)
         {
+            if (formarlyUnfocused && this.Text != faintText) inFaintMode = false;
             noInput();
         }
         private void internal_FocusChanged(object sender, System.EventArgs e)
