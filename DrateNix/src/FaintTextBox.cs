@@ -8,7 +8,7 @@ namespace DrateNix
     {
         public FaintTextBox()
         {
-            formarlyUnfocused = true;
+            faintMode = true;
             this.TextChanged += new System.EventHandler(this.internal_TextChanged);
 
             this.GotFocus += new System.EventHandler(this.internal_FocusChanged);
@@ -29,21 +29,21 @@ namespace DrateNix
             }
         }
 
-        private bool formarlyUnfocused;
+        private bool faintMode;
         public bool inFaintMode
         {
-            get { return formarlyUnfocused; }
+            get { return faintMode; }
 
             set
             {
-                if (value == formarlyUnfocused) return;
+                if (value == faintMode) return;
 
                 if (value)
                     this.ForeColor = Color.Gray;
                 else
                     this.ForeColor = Color.Black;
 
-                formarlyUnfocused = value;
+                faintMode = value;
                 noInput();
             }
         }
@@ -51,25 +51,25 @@ namespace DrateNix
         //recalculates everything when no input
         private void noInput()
         {
-            if (this.Focused && formarlyUnfocused)
+            if (this.Focused && faintMode)
             {
                 this.ForeColor = System.Drawing.Color.Black;
                 this.Text = "";
-                formarlyUnfocused = false;
+                faintMode = false;
             }
 
             else if (!this.Focused && this.Text == "")
             {
                 this.ForeColor = System.Drawing.Color.Gray;
                 this.Text = faintText;
-                formarlyUnfocused = true;
+                faintMode = true;
             }
         }
 
         //internal handler, events for lostfocus, gotfocus, entered text
         private void internal_TextChanged(object sender, System.EventArgs e)
         {
-            if (formarlyUnfocused && this.Text != faintText) inFaintMode = false;
+            if (faintMode && this.Text != faintText) inFaintMode = false;
             noInput();
         }
         private void internal_FocusChanged(object sender, System.EventArgs e)
